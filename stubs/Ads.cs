@@ -1,7 +1,27 @@
 // Stand-in for the ad SDKs (Unity Ads: UnityEngine.Advertisements; Vungle; Google AdMob:
 // GoogleMobileAds.Api). Not rebuilt: they print what would show. Each has a static switch, set only by
-// tests, meaning "no ad to show".
+// tests, meaning "no ad to show". An ad plays while the game goes on: its result comes a frame later.
 using System;
+using UnityEngine;
+
+/// <summary>An ad on screen: it reports its result in the next frame's Update, once it has closed.</summary>
+internal class AdPlayback : MonoBehaviour
+{
+    Action finished;
+
+    internal static void Later(Action finished)
+    {
+        GameObject go = new GameObject("AdPlayback");
+        DontDestroyOnLoad(go);
+        go.AddComponent<AdPlayback>().finished = finished;
+    }
+
+    void Update()
+    {
+        Destroy(gameObject);
+        finished();
+    }
+}
 
 namespace UnityEngine.Advertisements
 {
@@ -23,12 +43,12 @@ namespace UnityEngine.Advertisements
 
         public static bool IsReady() { return isInitialized && !noFill; }
 
-        /// <summary>Prints the ad and reports it watched to the end (Failed when not ready).</summary>
+        /// <summary>Prints the ad and, once it has closed, reports it watched to the end (Failed when not ready).</summary>
         public static void Show(string placementId, ShowOptions options)
         {
             bool ready = IsReady();
             if (ready) Console.WriteLine("[Unity Ads] showing video ad (placement " + (placementId ?? "default") + ")");
-            if (options != null && options.resultCallback != null) options.resultCallback(ready ? ShowResult.Finished : ShowResult.Failed);
+            if (options != null && options.resultCallback != null) AdPlayback.Later(delegate { options.resultCallback(ready ? ShowResult.Finished : ShowResult.Failed); });
         }
 
         /// <summary>Not Unity Ads API: uninitialized, ads available.</summary>
@@ -88,12 +108,12 @@ public static class Vungle
 
     public static bool isAdvertAvailable() { return initialized && !noFill; }
 
-    /// <summary>Prints the ad, then reports a completed view.</summary>
+    /// <summary>Prints the ad and, once it has closed, reports a completed view.</summary>
     public static void playAd(bool incentivized, string user, int orientation)
     {
         if (!isAdvertAvailable()) return;
         Console.WriteLine("[Vungle] showing " + (incentivized ? "incentivized " : "") + "video ad");
-        if (onAdFinishedEvent != null) onAdFinishedEvent(new AdFinishedEventArgs { IsCompletedView = true });
+        AdPlayback.Later(delegate { if (onAdFinishedEvent != null) onAdFinishedEvent(new AdFinishedEventArgs { IsCompletedView = true }); });
     }
 
     public static void onPause() { paused = true; Console.WriteLine("[Vungle] paused"); }

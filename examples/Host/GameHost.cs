@@ -192,6 +192,7 @@ public class GameHost
             else if (c is Animator) foreach (KeyValuePair<string, bool> b in ((Animator)c).Bools) yield return kv("animator." + b.Key, b.Value);
             else if (c is AudioSource) yield return kv("audio", (((AudioSource)c).mute ? "muted, " : "") + "played " + string.Join(", ", ((AudioSource)c).played.Select(a => a.name + " (" + a.samples + " samples)")));
             else if (c is HitBox) yield return kv("health", ((HitBox)c).health);
+            else if (c is ulkegetir) yield return kv("drawn", string.Join(", ", GUI.drawn.Select(d => d.Value.name + " at " + d.Key)) + " scaled " + GUI.matrix);
             else if (c is PhotonView) yield return kv("view", ((PhotonView)c).viewID + (((PhotonView)c).isMine ? " mine" : " other player's"));
             else if (c is Transform && (c.transform.position != Vector3.zero || c.transform.rotation.w < 0.99999f)) yield return kv("transform", "at " + c.transform.position + ", rotation " + c.transform.rotation.eulerAngles);
         }
@@ -203,6 +204,7 @@ public class GameHost
         Dictionary<string, string> state = new Dictionary<string, string>();
         state["scene"] = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
         state["room"] = PhotonNetwork.room == null ? "none" : PhotonNetwork.room.name + " " + PhotonNetwork.room.playerCount + "/" + PhotonNetwork.room.maxPlayers;
+        state["player"] = PhotonNetwork.player.name + " " + string.Join(", ", PhotonNetwork.player.customProperties.Select(p => p.Key + "=" + p.Value));
         state["money"] = PlayerPrefs.GetInt("my_money", 5000).ToString();
         Dictionary<string, int> count = new Dictionary<string, int>();
         foreach (GameObject go in Engine.AllObjects())
