@@ -31,7 +31,7 @@ namespace UnityEngine
             behaviours.Clear();
             pendingDestroy.Clear();
             pendingScene = null;
-            Time.time = 0;
+            Time.clock = 0;
             Time.frameCount = 0;
             Application.targetFrameRate = -1;
         }
@@ -41,7 +41,7 @@ namespace UnityEngine
         {
             if (pendingScene != null) LoadNow();
             Time.deltaTime = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
-            Time.time += Time.deltaTime;
+            Time.clock += 1.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
             Time.frameCount++;
             foreach (MonoBehaviour mb in behaviours.ToArray())
             {
@@ -208,7 +208,9 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time { get; internal set; }
+        // Kept in double, as Unity does, so that many frames add up without drift.
+        internal static double clock;
+        public static float time { get { return (float)clock; } }
         public static float deltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
     }
