@@ -69,9 +69,8 @@ public class OptionsSettings : MonoBehaviour
 	public void ValueChangeCheck()
 	{
 		Debug.Log (SliderSencetivity.value);
-		// GameSettings receives the raw slider value, while the saved field keeps half of it, so
-		// the two differ by a factor of two.
-		GameSettings.mouseSensitivity = SliderSencetivity.value;
+		// GameSettings gets the stored scale, half the slider's value, as Start gives it.
+		GameSettings.mouseSensitivity = SliderSencetivity.value/2;
 		// Halving restores the stored scale that Start doubles when loading, e.g. a slider at 4
 		// saves 2.
 		mouseSensitivity = SliderSencetivity.value/2;

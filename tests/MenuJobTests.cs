@@ -153,7 +153,7 @@ public class MenuJobTests : GameTest
         Assert.Equal("3", Text("secivity"));
         Run("set SliderSencetivity 4", "set DropDownQuality 2");
         Assert.Equal("4", Text("secivity"));
-        Assert.Equal(4f, GameSettings.mouseSensitivity);
+        Assert.Equal(2f, GameSettings.mouseSensitivity);
         Assert.Equal(2, QualitySettings.GetQualityLevel());
 
         Run("type iFieldPlayerName Neo", "call ConnectMenu.SaveChanges");
