@@ -181,7 +181,6 @@ namespace UnityEngine
 
         public Transform transform { get { return (Transform)components[0]; } }
         public GameObject gameObject { get { return this; } }
-        public bool activeSelf { get { return selfActive; } }
 
         public bool activeInHierarchy
         {
@@ -316,8 +315,6 @@ namespace UnityEngine
         public Transform root { get { return parent == null ? this : parent.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-
-        public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {

@@ -19,7 +19,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) { calls = new List<UnityAction>(calls) { call }; }
-        public void RemoveListener(UnityAction call) { calls = new List<UnityAction>(calls); calls.Remove(call); }
         public void Invoke() { foreach (UnityAction call in calls) call(); }
     }
 
@@ -35,7 +34,7 @@ namespace UnityEngine.EventSystems
 {
     public class BaseEventData { }
 
-    public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick }
+    public enum EventTriggerType { PointerDown, PointerUp }
 
     public class UIBehaviour : MonoBehaviour { }
 
@@ -45,7 +44,7 @@ namespace UnityEngine.EventSystems
 
         public class Entry
         {
-            public EventTriggerType eventID = EventTriggerType.PointerClick;
+            public EventTriggerType eventID;
             public TriggerEvent callback = new TriggerEvent();
         }
 
