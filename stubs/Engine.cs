@@ -40,8 +40,9 @@ namespace UnityEngine
         public static void Frame()
         {
             if (pendingScene != null) LoadNow();
-            Time.deltaTime = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
-            Time.clock += 1.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
+            int rate = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
+            Time.deltaTime = 1f / rate;
+            Time.clock += 1.0 / rate;
             Time.frameCount++;
             foreach (MonoBehaviour mb in behaviours.ToArray())
             {
