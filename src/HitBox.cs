@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A part of a player's body that hits land on; each hit takes that body part's damage off the
-/// player's health.
+/// A part of a player's body that hits land on; each hit takes that body part's damage off this
+/// hit box's own health.
 /// </summary>
 public class HitBox : MonoBehaviour
 {

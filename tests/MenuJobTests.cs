@@ -168,11 +168,11 @@ public class MenuJobTests : GameTest
         Assert.Equal(!full, Screen.fullScreen);
         Run("call ConnectMenu.SetFullscreen");
 
-        Run("call ConnectMenu.EnableBoolAnimatorSettings animweppon1");
+        Run("call ConnectMenu.EnableBoolAnimatorSettings SettingsPanel");
         Assert.Equal("SETTINGS", Text("txtmesaj"));
-        Assert.True(Bool("animweppon1", "IsDisPlayed"));
-        Run("call ConnectMenu.DisableBoolAnimatorSettings animweppon1");
-        Assert.False(Bool("animweppon1", "IsDisPlayed"));
+        Assert.True(Bool("SettingsPanel", "IsDisPlayed"));
+        Run("call ConnectMenu.DisableBoolAnimatorSettings SettingsPanel");
+        Assert.False(Bool("SettingsPanel", "IsDisPlayed"));
 
         Restart();
         Assert.Equal(4f, Obj("SliderSencetivity").GetComponent<Slider>().value);

@@ -48,7 +48,7 @@ public class GameHost
         }
         catch (Exception e)
         {
-            Console.WriteLine(e.Message);
+            Console.WriteLine((e is TargetInvocationException ? e.InnerException : e).Message);
         }
         Frames(1);
         Dictionary<string, string> now = State();
@@ -198,7 +198,7 @@ public class GameHost
         }
     }
 
-    // Everything shown in the scene, and the scene, the room and the money, for the lines that tell what changed.
+    // Everything shown in the scene, and the scene, the room, the money and full screen, for the lines that tell what changed.
     static Dictionary<string, string> State()
     {
         Dictionary<string, string> state = new Dictionary<string, string>();
@@ -206,6 +206,7 @@ public class GameHost
         state["room"] = PhotonNetwork.room == null ? "none" : PhotonNetwork.room.name + " " + PhotonNetwork.room.playerCount + "/" + PhotonNetwork.room.maxPlayers;
         state["player"] = PhotonNetwork.player.name + " " + string.Join(", ", PhotonNetwork.player.customProperties.Select(p => p.Key + "=" + p.Value));
         state["money"] = PlayerPrefs.GetInt("my_money", 5000).ToString();
+        state["fullscreen"] = Screen.fullScreen.ToString();
         Dictionary<string, int> count = new Dictionary<string, int>();
         foreach (GameObject go in Engine.AllObjects())
         {

@@ -81,6 +81,8 @@ public static class Scenes
         b.Add<ScreenCtrl>("Flag");
         b.Add<ObjeDondurme>("Model");
         b.Add<Camera>("Main Camera").tag = "MainCamera";
+        // The panels whose Animator the editor's OnClick hands the panel switches.
+        foreach (string panel in new[] { "SettingsPanel", "SkinPanel", "JoinRoomPanel", "CreateRoomPanel" }) b.Add<Animator>(panel);
         b.WireAll();
         b.Hide("firstpanel", "RewardPannel", "PasswordPannel", "wepponpannel", "Tutorial", "worningpanel",
             "panelbuypurchedworning", "kazancpaneli", "roomNameEmptWorning", "impPrivateRoom");
