@@ -116,7 +116,7 @@ public class ConnectMenu : Photon.MonoBehaviour
 
     private string roomName = string.Empty;
 
-    private int[] playerLimits = new int[] { 4, 8, 10, 12 };
+    private int[] playerLimits = new int[] { 4, 8, 12, 16 };
 
     private string[] gameModes = new string[]
 	{

@@ -21,8 +21,8 @@ public class ObjeDondurme : MonoBehaviour {
     void OnMouseDrag() {
 
         currentDragDir = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
-        // Vector3.Angle is unsigned (0 to 180), so dragging either way turns the same direction.
-        angleFromStart = Vector3.Angle(startDragDir, currentDragDir);
+        // Signed around the view axis, so dragging the other way turns the object the other way.
+        angleFromStart = Vector3.SignedAngle(startDragDir, currentDragDir, Vector3.forward);
         // Resets to the rotation at press time so the angle is applied once, not accumulated every
         // frame.
         transform.rotation = initialRotation;

@@ -205,6 +205,8 @@ public class VoiceChatSender : MonoBehaviour
 				GetComponent<AudioSource> ().PlayOneShot (sv);
 				GetComponent<AudioSource> ().priority = 1;
 			}
+			// Each message gets its own clip; it goes once it has played out.
+			Destroy (sv, sv.length);
 		}
 	}
 	/// <summary>

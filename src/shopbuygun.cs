@@ -239,7 +239,7 @@ public class shopbuygun : MonoBehaviour
             // Each purchase adds 900 seconds to the time already stored, so buying again extends
             // the rental instead of restarting it.
             PlayerPrefs.SetInt("silah1time", PlayerPrefs.GetInt("silah1time", 0) + 900);
-            silah1time = PlayerPrefs.GetInt("silah1time", 0) + 900;
+            silah1time = PlayerPrefs.GetInt("silah1time", 0);
 
             // The price is taken only after the balance check, so the stored money never goes
             // below zero through this path.
@@ -266,7 +266,7 @@ public class shopbuygun : MonoBehaviour
 
 
             PlayerPrefs.SetInt("silah2time", PlayerPrefs.GetInt("silah2time", 0) + 900);
-            silah2time = PlayerPrefs.GetInt("silah2time", 0) + 900;
+            silah2time = PlayerPrefs.GetInt("silah2time", 0);
 
 
             // Money is read from PlayerPrefs again instead of being cached, so the balance
@@ -294,7 +294,7 @@ public class shopbuygun : MonoBehaviour
 
 
             PlayerPrefs.SetInt("silah3time", PlayerPrefs.GetInt("silah3time", 0) + 900);
-            silah3time = PlayerPrefs.GetInt("silah3time", 0) + 900;
+            silah3time = PlayerPrefs.GetInt("silah3time", 0);
 
 
             PlayerPrefs.SetInt("my_money", PlayerPrefs.GetInt("my_money", 5000) - 750);
@@ -317,7 +317,7 @@ public class shopbuygun : MonoBehaviour
 
 
             PlayerPrefs.SetInt("silah4time", PlayerPrefs.GetInt("silah4time", 0) + 900);
-            silah4time = PlayerPrefs.GetInt("silah4time", 0) + 900;
+            silah4time = PlayerPrefs.GetInt("silah4time", 0);
 
 
             PlayerPrefs.SetInt("my_money", PlayerPrefs.GetInt("my_money", 5000) - 800);
@@ -341,7 +341,7 @@ public class shopbuygun : MonoBehaviour
 
 
             PlayerPrefs.SetInt("silah5time", PlayerPrefs.GetInt("silah5time", 0) + 900);
-            silah5time = PlayerPrefs.GetInt("silah5time", 0) + 900;
+            silah5time = PlayerPrefs.GetInt("silah5time", 0);
 
 
             PlayerPrefs.SetInt("my_money", PlayerPrefs.GetInt("my_money", 5000) - 1000);
@@ -364,7 +364,7 @@ public class shopbuygun : MonoBehaviour
 
 
             PlayerPrefs.SetInt("silah6time", PlayerPrefs.GetInt("silah6time", 0) + 900);
-            silah6time = PlayerPrefs.GetInt("silah6time", 0) + 900;
+            silah6time = PlayerPrefs.GetInt("silah6time", 0);
 
 
             PlayerPrefs.SetInt("my_money", PlayerPrefs.GetInt("my_money", 5000) - 1250);
@@ -388,7 +388,7 @@ public class shopbuygun : MonoBehaviour
 
 
             PlayerPrefs.SetInt("silah7time", PlayerPrefs.GetInt("silah7time", 0) + 900);
-            silah7time = PlayerPrefs.GetInt("silah7time", 0) + 900;
+            silah7time = PlayerPrefs.GetInt("silah7time", 0);
 
 
             PlayerPrefs.SetInt("my_money", PlayerPrefs.GetInt("my_money", 5000) - 1400);
@@ -412,7 +412,7 @@ public class shopbuygun : MonoBehaviour
 
 
             PlayerPrefs.SetInt("silah8time", PlayerPrefs.GetInt("silah8time", 0) + 900);
-            silah8time = PlayerPrefs.GetInt("silah8time", 0) + 900;
+            silah8time = PlayerPrefs.GetInt("silah8time", 0);
 
 
             PlayerPrefs.SetInt("my_money", PlayerPrefs.GetInt("my_money", 5000) - 1550);
@@ -436,7 +436,7 @@ public class shopbuygun : MonoBehaviour
 
 
             PlayerPrefs.SetInt("silah9time", PlayerPrefs.GetInt("silah9time", 0) + 900);
-            silah9time = PlayerPrefs.GetInt("silah9time", 0) + 900;
+            silah9time = PlayerPrefs.GetInt("silah9time", 0);
 
 
             PlayerPrefs.SetInt("my_money", PlayerPrefs.GetInt("my_money", 5000) - 1750);
@@ -460,7 +460,7 @@ public class shopbuygun : MonoBehaviour
 
 
             PlayerPrefs.SetInt("silah10time", PlayerPrefs.GetInt("silah10time", 0) + 900);
-            silah10time = PlayerPrefs.GetInt("silah10time", 0) + 900;
+            silah10time = PlayerPrefs.GetInt("silah10time", 0);
 
 
             PlayerPrefs.SetInt("my_money", PlayerPrefs.GetInt("my_money", 5000) - 1950);
@@ -484,7 +484,7 @@ public class shopbuygun : MonoBehaviour
 
 
             PlayerPrefs.SetInt("silah11time", PlayerPrefs.GetInt("silah11time", 0) + 900);
-            silah11time = PlayerPrefs.GetInt("silah11time", 0) + 900;
+            silah11time = PlayerPrefs.GetInt("silah11time", 0);
 
 
             PlayerPrefs.SetInt("my_money", PlayerPrefs.GetInt("my_money", 5000) - 2000);

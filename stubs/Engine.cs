@@ -14,6 +14,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
+        internal static readonly List<KeyValuePair<double, Object>> timedDestroy = new List<KeyValuePair<double, Object>>();
         static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
         static string pendingScene;
 
@@ -30,6 +31,7 @@ namespace UnityEngine
             roots.Clear();
             behaviours.Clear();
             pendingDestroy.Clear();
+            timedDestroy.Clear();
             pendingScene = null;
             Time.clock = 0;
             Time.frameCount = 0;
@@ -61,6 +63,8 @@ namespace UnityEngine
             GUI.drawn.Clear();
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (mb.started && Live(mb) && mb.enabledSelf) Send(mb, "OnGUI", null);
+            foreach (KeyValuePair<double, Object> d in timedDestroy.ToArray())
+                if (d.Key <= Time.clock) { timedDestroy.Remove(d); Object.Destroy(d.Value); }
             foreach (Object o in pendingDestroy.ToArray()) DestroyNow(o, true);
             pendingDestroy.Clear();
         }

@@ -38,6 +38,12 @@ namespace UnityEngine
             if (obj) Engine.pendingDestroy.Add(obj);
         }
 
+        /// <summary>Removes the object once t seconds have passed.</summary>
+        public static void Destroy(Object obj, float t)
+        {
+            if (obj) Engine.timedDestroy.Add(new KeyValuePair<double, Object>(Time.clock + t, obj));
+        }
+
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
