@@ -424,7 +424,7 @@ public class ConnectMenu : Photon.MonoBehaviour
                 TextLoading.gameObject.SetActive(false);
             }
 
-            LoadingBar.fillAmount = currentAmount / (float)100;
+            LoadingBar.fillAmount = currentAmount / 100f;
 
         }
 
@@ -741,7 +741,7 @@ public class ConnectMenu : Photon.MonoBehaviour
         CreateOrJoinGame = true;
 
         // ODANIN ISMI EMPTY ONU BURAYA KOYDUK FOKONSIYONLAR KISMINDA YAPSAYDIK CREATE ROOM OLAYINDA LISTENING EKLEYEMIYORUX
-        if (roomNameCreate.text.ToString() == string.Empty)
+        if (roomNameCreate.text == string.Empty)
         {
             showMessageToUser("Room Name Cannot be Null!!");
             return;
@@ -754,14 +754,14 @@ public class ConnectMenu : Photon.MonoBehaviour
             {
                 passowrdforRoom = roomPassword.text;
 
-                roomName = roomNameCreate.text.ToString();
+                roomName = roomNameCreate.text;
 
                 StartCoroutine(JoinCreateRoom(roomName,
                 availableMaps[selectedMapForCreating].mapName,
-                (int)playerLimits[selectedPlayerLimit],
-                (string)gameModes[selectedGameMode],
-                (int)roundDurations[selectedGameMode],
-                gameModes[selectedGameMode] == "FFA" ? (int)killLimits[selectedKillLimit] : -1));
+                playerLimits[selectedPlayerLimit],
+                gameModes[selectedGameMode],
+                roundDurations[selectedGameMode],
+                gameModes[selectedGameMode] == "FFA" ? killLimits[selectedKillLimit] : -1));
 
                 return;
 
@@ -774,14 +774,14 @@ public class ConnectMenu : Photon.MonoBehaviour
 
         else
         {
-            roomName = roomNameCreate.text.ToString();
+            roomName = roomNameCreate.text;
             passowrdforRoom = string.Empty;
             StartCoroutine(JoinCreateRoom(roomName,
             availableMaps[selectedMapForCreating].mapName,
-            (int)playerLimits[selectedPlayerLimit],
-            (string)gameModes[selectedGameMode],
-            (int)roundDurations[selectedGameMode],
-            gameModes[selectedGameMode] == "FFA" ? (int)killLimits[selectedKillLimit] : -1));
+            playerLimits[selectedPlayerLimit],
+            gameModes[selectedGameMode],
+            roundDurations[selectedGameMode],
+            gameModes[selectedGameMode] == "FFA" ? killLimits[selectedKillLimit] : -1));
             return;
         }
 
@@ -1320,13 +1320,13 @@ public class ConnectMenu : Photon.MonoBehaviour
         for (int i = 0; i < availableRooms.Length; i++)
         {
 
-            myprefabim = Instantiate(myPrefab) as GameObject;
+            myprefabim = Instantiate(myPrefab);
 
-            string ocpream = ((string)availableRooms[i].customProperties["MapName"]).ToString();
+            string ocpream = (string)availableRooms[i].customProperties["MapName"];
 
             odacount(ocpream);
 
-            string ocpream2 = ((string)availableMaps[selectedMap].mapName).ToString();
+            string ocpream2 = availableMaps[selectedMap].mapName;
 
             if (ocpream.Equals(ocpream2))
 
@@ -1415,7 +1415,7 @@ public class ConnectMenu : Photon.MonoBehaviour
     void AddListener(Button b, int value)
 
     {
-        b.onClick.AddListener(() => { ButtonClickListener((int)value); });
+        b.onClick.AddListener(() => { ButtonClickListener(value); });
 
     }
     // Eger ki bu kisim yapilmaz direk olarak load sahnesine gider
@@ -1573,7 +1573,7 @@ public class ConnectMenu : Photon.MonoBehaviour
             Transform refPoints = GameObject.Find("_ReferencePoints").transform;
             Transform welcomeCamera = refPoints.Find("WelcomeCamera");
 
-            GameObject roomControllerGO = Instantiate(roomControllerPrefab, welcomeCamera.position, welcomeCamera.rotation) as GameObject;
+            GameObject roomControllerGO = Instantiate(roomControllerPrefab, welcomeCamera.position, welcomeCamera.rotation);
             RoomController roomController = roomControllerGO.GetComponent<RoomController>();
 
             // Add ladder script

@@ -104,13 +104,12 @@ public class VoiceChatSender : MonoBehaviour
 			// Press starts and release stops recording; the button must already carry an
 			// EventTrigger.
 			trigger.triggers.Add (entry);
-			var trigger1 = walkieTalkieButton.GetComponent<EventTrigger> ();
 			var entry1 = new EventTrigger.Entry ();
 			entry1.eventID = EventTriggerType.PointerUp;
 			entry1.callback.AddListener ((eventdata) => {
 				StopRecording();
 			});
-			trigger1.triggers.Add (entry1);
+			trigger.triggers.Add (entry1);
 
 			kapaAc.onClick.AddListener(() => {ChatiKapat();});
 			a_Source = GetComponent<AudioSource> ();
@@ -163,13 +162,13 @@ public class VoiceChatSender : MonoBehaviour
 
 			recording = false;
 			Microphone.End (null);
-			float lengthSec = (float)walkieClip.length;
-			float lengthSamples = (float)walkieClip.samples;
+			float lengthSec = walkieClip.length;
+			float lengthSamples = walkieClip.samples;
 			// Samples per second of the clip; times the held time gives the count to copy, e.g.
 			// 8000 × 1.5 s = 12000.
 			float lengthFactor = lengthSamples / lengthSec;
 			// Held time is capped at the clip length so the buffer never exceeds the clip.
-			float length = Mathf.Min ((float)maxSeconds, Time.time - recordStarted);
+			float length = Mathf.Min (maxSeconds, Time.time - recordStarted);
 			float[] data = new float[(int)(lengthFactor * length)];
 			walkieClip.GetData (data, 0);
 			AddSpeech (walkieClip.channels, walkieClip.frequency, data);

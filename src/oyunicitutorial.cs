@@ -24,11 +24,9 @@ public class oyunicitutorial : MonoBehaviour
             rotate.SetActive(true);
 
             // Listeners are added only while the hints are shown.
-            Button btn = btnmove.GetComponent<Button>();
-            btn.onClick.AddListener(TaskOnClickA);
+            btnmove.onClick.AddListener(TaskOnClickA);
 
-            Button btn1 = btnrotate.GetComponent<Button>();
-            btn1.onClick.AddListener(TaskOnClickB);
+            btnrotate.onClick.AddListener(TaskOnClickB);
         }
         else
         {

@@ -185,34 +185,21 @@ public class shopbuygun : MonoBehaviour
 
         // All listeners are added here, in Start; enabling this object again would not add them
         // twice, since Start runs once.
-        Button btnok = btnbuypurchedok.GetComponent<Button>();
-        btnok.onClick.AddListener(TaskOnClickok);
+        btnbuypurchedok.onClick.AddListener(TaskOnClickok);
 
-        Button btnc = btnclosepanel.GetComponent<Button>();
-        btnc.onClick.AddListener(TaskOnClickclosepanel);
+        btnclosepanel.onClick.AddListener(TaskOnClickclosepanel);
 
-        Button btn1 = btnsilah1.GetComponent<Button>();
-        btn1.onClick.AddListener(TaskOnClicksilah1);
-        Button btn2 = btnsilah2.GetComponent<Button>();
-        btn2.onClick.AddListener(TaskOnClicksilah2);
-        Button btn3 = btnsilah3.GetComponent<Button>();
-        btn3.onClick.AddListener(TaskOnClicksilah3);
-        Button btn4 = btnsilah4.GetComponent<Button>();
-        btn4.onClick.AddListener(TaskOnClicksilah4);
-        Button btn5 = btnsilah5.GetComponent<Button>();
-        btn5.onClick.AddListener(TaskOnClicksilah5);
-        Button btn6 = btnsilah6.GetComponent<Button>();
-        btn6.onClick.AddListener(TaskOnClicksilah6);
-        Button btn7 = btnsilah7.GetComponent<Button>();
-        btn7.onClick.AddListener(TaskOnClicksilah7);
-        Button btn8 = btnsilah8.GetComponent<Button>();
-        btn8.onClick.AddListener(TaskOnClicksilah8);
-        Button btn9 = btnsilah9.GetComponent<Button>();
-        btn9.onClick.AddListener(TaskOnClicksilah9);
-        Button btn10 = btnsilah10.GetComponent<Button>();
-        btn10.onClick.AddListener(TaskOnClicksilah10);
-        Button btn11 = btnsilah11.GetComponent<Button>();
-        btn11.onClick.AddListener(TaskOnClicksilah11);
+        btnsilah1.onClick.AddListener(TaskOnClicksilah1);
+        btnsilah2.onClick.AddListener(TaskOnClicksilah2);
+        btnsilah3.onClick.AddListener(TaskOnClicksilah3);
+        btnsilah4.onClick.AddListener(TaskOnClicksilah4);
+        btnsilah5.onClick.AddListener(TaskOnClicksilah5);
+        btnsilah6.onClick.AddListener(TaskOnClicksilah6);
+        btnsilah7.onClick.AddListener(TaskOnClicksilah7);
+        btnsilah8.onClick.AddListener(TaskOnClicksilah8);
+        btnsilah9.onClick.AddListener(TaskOnClicksilah9);
+        btnsilah10.onClick.AddListener(TaskOnClicksilah10);
+        btnsilah11.onClick.AddListener(TaskOnClicksilah11);
 
         // Runs once so the money labels are filled before any purchase.
         guncelle();

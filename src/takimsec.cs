@@ -18,15 +18,12 @@ public class takimsec : MonoBehaviour
 		this.uiroom = GameObject.Find("roomui");
 		base.enabled = true;
 		this.timeskor.active = false;
-		Button component;
 		// Team buttons get listeners only in "TDM" mode; in other modes clicking them does
 		// nothing.
 		if (this.rc.currentGameMode == "TDM")
 		{
-			component = this.btna.GetComponent<Button>();
-			component.onClick.AddListener(new UnityEngine.Events.UnityAction(this.TaskOnClickA));
-			component = this.btnb.GetComponent<Button>();
-			component.onClick.AddListener(new UnityEngine.Events.UnityAction(this.TaskOnClickB));
+			this.btna.onClick.AddListener(this.TaskOnClickA);
+			this.btnb.onClick.AddListener(this.TaskOnClickB);
 		}
 	}
 	/// <summary>
