@@ -149,7 +149,7 @@ public class ConnectMenu : Photon.MonoBehaviour
     private int selectedGameMode = 0;
     private int selectedMap = 0;
     private int selectedMapForCreating = 0;
-    bool ggggg;
+    bool isPrivateRoom;
     // Ayarlar sayfasina gidecek degiskenin atanmasi
     private OptionsSettings os;
 
@@ -660,15 +660,15 @@ public class ConnectMenu : Photon.MonoBehaviour
 
 
 
-    public void AnimatorWepponPnalle1(Animator anim, bool degisken)
+    public void AnimatorWepponPnalle1(Animator anim, bool isSwiped)
     {
-        anim.SetBool("isweppon1swipe", degisken);
+        anim.SetBool("isweppon1swipe", isSwiped);
 
     }
 
-    public void AnimatorWepponPnalle2(Animator anim, bool degisken)
+    public void AnimatorWepponPnalle2(Animator anim, bool isSwiped)
     {
-        anim.SetBool("iswepponsweep", degisken);
+        anim.SetBool("iswepponsweep", isSwiped);
 
     }
 
@@ -747,7 +747,7 @@ public class ConnectMenu : Photon.MonoBehaviour
             return;
         }
         // CHECK isPRIVATE
-        if (ggggg == true)
+        if (isPrivateRoom == true)
         {
 
             if (roomPassword.text != string.Empty)
@@ -798,7 +798,7 @@ public class ConnectMenu : Photon.MonoBehaviour
             impPrivateRoom.DeactivateInputField();
             impPrivateRoom.gameObject.active = false;
             ImgPrivateTick.sprite = CheckboxEmpty;
-            ggggg = false;
+            isPrivateRoom = false;
 
         }
         else
@@ -807,7 +807,7 @@ public class ConnectMenu : Photon.MonoBehaviour
             impPrivateRoom.gameObject.active = true;
             ImgPrivateTick.sprite = CheckboxChecked;
             impPrivateRoom.ActivateInputField();
-            ggggg = true;
+            isPrivateRoom = true;
         }
 
     }
@@ -1322,20 +1322,20 @@ public class ConnectMenu : Photon.MonoBehaviour
 
             myprefabim = Instantiate(myPrefab);
 
-            string ocpream = (string)availableRooms[i].customProperties["MapName"];
+            string roomMapName = (string)availableRooms[i].customProperties["MapName"];
 
-            odacount(ocpream);
+            odacount(roomMapName);
 
-            string ocpream2 = availableMaps[selectedMap].mapName;
+            string selectedMapName = availableMaps[selectedMap].mapName;
 
-            if (ocpream.Equals(ocpream2))
+            if (roomMapName.Equals(selectedMapName))
 
             {
 
-                Text[] txt_maps_name = myprefabim.GetComponentsInChildren<Text>();
-                Image[] imgmymy = myprefabim.GetComponentsInChildren<Image>();
-                txt_maps_name[1].text = availableRooms[i].name;
-                txt_maps_name[2].text = (string)availableRooms[i].customProperties["GameMode"] + " " + availableRooms[i].playerCount.ToString() + " / " + availableRooms[i].maxPlayers.ToString();
+                Text[] txt_prefab = myprefabim.GetComponentsInChildren<Text>();
+                Image[] img_prefab = myprefabim.GetComponentsInChildren<Image>();
+                txt_prefab[1].text = availableRooms[i].name;
+                txt_prefab[2].text = (string)availableRooms[i].customProperties["GameMode"] + " " + availableRooms[i].playerCount.ToString() + " / " + availableRooms[i].maxPlayers.ToString();
                 Button[] btn_prefab = myprefabim.GetComponentsInChildren<Button>();
                 AddListener(btn_prefab[0], i);
 
@@ -1343,7 +1343,7 @@ public class ConnectMenu : Photon.MonoBehaviour
 
                 if (passwordString != string.Empty)
                 {
-                    imgmymy[0].sprite = kirmizijoin;
+                    img_prefab[0].sprite = kirmizijoin;
                 }
 
                 myprefabim.transform.SetParent(content_transform.transform, false);
@@ -1405,9 +1405,9 @@ public class ConnectMenu : Photon.MonoBehaviour
 
 
 
-    private void odacountyazdir(int indexxx)
+    private void odacountyazdir(int mapIndex)
     {
-        odacountsss[indexxx].text = "Room Count : " + (int.Parse(odacountsss[indexxx].text.Replace("Room Count : ", string.Empty)) + 1).ToString();
+        odacountsss[mapIndex].text = "Room Count : " + (int.Parse(odacountsss[mapIndex].text.Replace("Room Count : ", string.Empty)) + 1).ToString();
     }
 
 
