@@ -817,7 +817,7 @@ public class ConnectMenu : Photon.MonoBehaviour
     // CUSTOM EROR CODE PORTIONA GIRDI
     public void erorCodlariCevap(ExitGames.Client.Photon.OperationResponse operationResponse)
     {
-        if (operationResponse.ReturnCode == 32765)
+        if (operationResponse.ReturnCode == ErrorCode.GameFull)
         {
             if (CreateOrJoinGame == false)
             {

@@ -153,7 +153,7 @@ public class VoiceChatSender : MonoBehaviour
 			#region changes
 			isRecorded = false;
 			// Resets the countdown so the next press gets the full 3 s again.
-			maxRecordTime = 3;
+			maxRecordTime = maxSeconds;
 			recText.GetComponent<CanvasGroup>().alpha = 0;
 			walkieTalkieButton .GetComponent<Image>().color=Color.white;
 			print("EndRecord");
@@ -217,7 +217,7 @@ public class VoiceChatSender : MonoBehaviour
 			maxRecordTime -= Time.deltaTime;
 			if (maxRecordTime <= 0.0000f) {
 				StopRecording ();
-				maxRecordTime = 3;
+				maxRecordTime = maxSeconds;
 			}
 		}
 		if (GetComponent<PhotonView> ().isMine) {

@@ -7,7 +7,7 @@ public class VoiceSystemInstantiater : MonoBehaviour {
 	void Start () {
 		// Each client spawns its own networked voice object; Photon loads the prefab by name from
 		// Resources.
-		PhotonNetwork.Instantiate ("VoiceChat", new Vector3 (0f, 0f, 0f), Quaternion.identity, 0);
+		PhotonNetwork.Instantiate ("VoiceChat", Vector3.zero, Quaternion.identity, 0);
 
 	}
 	

@@ -37,6 +37,8 @@ public class PunRPC : Attribute { }
 
 public enum PhotonTargets { All, Others }
 
+public class ErrorCode { public const int GameFull = 32765; }
+
 public enum CloudRegionCode { eu, us, asia, jp, au, none }
 
 public class ServerSettings { public CloudRegionCode PreferredRegion; }
@@ -151,8 +153,8 @@ public static class PhotonNetwork
         else if (r.maxPlayers > 0 && r.playerCount >= r.maxPlayers)
         {
             // The project's PUN copy hands a failed operation's response to ConnectMenu.erorCodlariCevap.
-            Callback("erorCodlariCevap", new OperationResponse { OperationCode = 226, ReturnCode = 32765, DebugMessage = "Game full" });
-            Callback("OnPhotonJoinRoomFailed", new object[] { (short)32765, "Game full" });
+            Callback("erorCodlariCevap", new OperationResponse { OperationCode = 226, ReturnCode = ErrorCode.GameFull, DebugMessage = "Game full" });
+            Callback("OnPhotonJoinRoomFailed", new object[] { (short)ErrorCode.GameFull, "Game full" });
             return true;
         }
         else
