@@ -132,7 +132,6 @@ public class VoiceChatSender : MonoBehaviour
 			maxFreq = Mathf.Min (8000, maxFreq);
 		}
 		if (!recording && micConnected) {
-			#region changes
 			recText.GetComponent<CanvasGroup>().alpha = 1;
 			walkieTalkieButton .GetComponent<Image>().color=Color.red;
 			AudioListener.pause = true;
@@ -142,7 +141,6 @@ public class VoiceChatSender : MonoBehaviour
 			walkieClip = Microphone.Start (deviceName, false, maxSeconds, maxFreq);
 			isRecorded = true;
 			AudioListener.volume=0.4f;
-			#endregion
 		}
 	}
 	/// <summary>
@@ -150,7 +148,6 @@ public class VoiceChatSender : MonoBehaviour
 	/// </summary>
 	public void StopRecording(){
 		if (micConnected && recording) {
-			#region changes
 			isRecorded = false;
 			// Resets the countdown so the next press gets the full 3 s again.
 			maxRecordTime = maxSeconds;
@@ -178,7 +175,6 @@ public class VoiceChatSender : MonoBehaviour
 			AudioListener.pause = false;
 			AudioListener.volume=1;
 
-			#endregion
 		}
 	}
 	/// <summary>

@@ -1,4 +1,4 @@
-// The rules, branches and error paths that the jobs rest on.
+// The rules, branches and error paths that the menu and the map rest on.
 using System;
 using System.IO;
 using System.Linq;
@@ -182,7 +182,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Voice_ARecordingStopsAt3Seconds()
     {
-        string wav = MapJobTests.Wav(8000, 4);
+        string wav = MapSceneTests.Wav(8000, 4);
         Environment.SetEnvironmentVariable("MICROPHONE_WAV", wav);
         try
         {
@@ -190,7 +190,7 @@ public class RuleTests : GameTest
             Run("peer", "press WalkieTalkieButton", "wait 4");
             Assert.Equal(0f, Alpha("RecText"));
             Run("release WalkieTalkieButton", "wait 0.2");
-            VoiceChatSender other = MapJobTests.Voices().Single(v => !v.GetComponent<PhotonView>().isMine);
+            VoiceChatSender other = MapSceneTests.Voices().Single(v => !v.GetComponent<PhotonView>().isMine);
             // 3 s at 8000 Hz is 24000 samples; the frames' clock may stop it a sample short.
             Assert.InRange(Assert.Single(other.GetComponent<AudioSource>().played).samples, 23999, 24000);
         }

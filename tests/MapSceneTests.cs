@@ -1,4 +1,4 @@
-// Jobs 15-20 of DESIGN.md: the map scene, loaded by creating a room from the menu.
+// The map scene, loaded by creating a room from the menu.
 using System;
 using System.IO;
 using System.Linq;
@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class MapJobTests : GameTest
+public class MapSceneTests : GameTest
 {
     /// <summary>A 16-bit PCM mono WAV of a tone, in a temp file.</summary>
     internal static string Wav(int rate, int seconds)

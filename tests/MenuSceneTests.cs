@@ -1,4 +1,4 @@
-// Jobs 1-14 of DESIGN.md: the menu scene.
+// The menu scene.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class MenuJobTests : GameTest
+public class MenuSceneTests : GameTest
 {
     static GameObject[] ListedRooms()
     {
